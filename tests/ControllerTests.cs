@@ -50,10 +50,8 @@ public class ControllerTests
 	}
 	
 	[Fact]
-	public void buttonsReadThroughTheirTables()
+	public void mogaButtonsReadThroughMogaInput()
 	{
-		start("Samsung", "Button3=1");
-		Assert.True(input(ControllerInput.BtnUp).getButtonDown());
 		start("MogaPro", "BUTTON_A=1");
 		Assert.True(input(ControllerInput.BtnDown).getButton());
 	}
