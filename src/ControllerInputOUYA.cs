@@ -31,6 +31,7 @@ public class ControllerInputOUYA : ControllerInputInfo {
 	public override void initialize (string name) {
 		inputName = mapInput[name];
 		baseName = name;
+		isEmptyInput = inputName == "Unknown";
 		if (name == InputHandler.ControllerInput.DpadY.ToString() ) {
 			invert = true;
 		}

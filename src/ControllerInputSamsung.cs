@@ -73,8 +73,7 @@ public class ControllerInputSamsung : ControllerInputInfo
 		mapInput[ControllerInput.BtnRight.ToString()] = "Button1";
 		
 		mapInput[ControllerInput.BtnBack.ToString()] = "Button8";
-		// Start and left stick click both map to "Button10", so pressing either one reports both.
-		mapInput[ControllerInput.BtnStart.ToString()] = "Button10";
+		mapInput[ControllerInput.BtnStart.ToString()] = "Button9";
 		mapInput[ControllerInput.BtnLStick.ToString()] = "Button10";
 		mapInput[ControllerInput.BtnRStick.ToString()] = "Button11";
 		

@@ -136,6 +136,22 @@ public class ControllerTests
 	}
 	
 	[Fact]
+	public void ouyaButtonsMappedToUnknownAreNeverHeld()
+	{
+		start("OUYA", "Unknown=1");
+		Assert.False(input(ControllerInput.BtnStart).getButton());
+		Assert.False(input(ControllerInput.BtnBack).getButtonDown());
+	}
+	
+	[Fact]
+	public void samsungStartAndLeftStickAreSeparateButtons()
+	{
+		start("Samsung", "Button10=1");
+		Assert.True(input(ControllerInput.BtnLStick).getButton());
+		Assert.False(input(ControllerInput.BtnStart).getButton());
+	}
+	
+	[Fact]
 	public void unknownControllerIsRefused()
 	{
 		GameObject controllerObject = new GameObject("Controller");
